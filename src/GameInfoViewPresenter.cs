@@ -1,6 +1,11 @@
 using UnityEngine;
 
 public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, GameInfoView> {
+    protected override void InitPanel()
+    {
+        base.InitPanel();
+        ShowPanel();
+    }
 
     public void ShowOrHideHighSpeed(bool b)
     {

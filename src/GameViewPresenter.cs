@@ -2,6 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView> {
+    protected override void InitPanel()
+    {
+        base.InitPanel();
+        ShowPanel();
+    }
+
     protected override void Execute(ViewEvent ve, object o)
     {
         switch (ve)

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TipView : ViewMono {
+    protected override void Awake() {
+        base.Awake();
+        gameObject.AddComponent<TipViewPresenter>();
+    }
+
+    public void UpdateTipMessage(string message) {
+        TextDict["txtTip"].text = message;
+    }
+}
