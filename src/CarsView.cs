@@ -508,7 +508,7 @@ public class CarsView : ViewMono {
             } else if (now.Hour < last.Hour) {
                 h = last.Hour - now.Hour;
             } else {
-                h = 24;
+                h = now.Minute * 60 + now.Second >= last.Minute * 60 + last.Second ? 24 : 0;
             }
 
             if (now.Minute > last.Minute) {
