@@ -33,7 +33,7 @@ public static class Host {
                 Deliver(words[1], false, true);
                 break;
             case "wait":
-                frames = (int)Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameSeconds - 1e-3);
+                frames = (int)Math.Max(1, Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameSeconds - 1e-3));
                 break;
             case "call":
                 Call(words[1], words[2], words.Skip(3).ToArray());

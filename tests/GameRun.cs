@@ -46,7 +46,7 @@ public abstract class GameRun : IDisposable {
 
     // The race scene, loaded from the map panel.
     protected void ToRace() {
-        Do("click btnSignClose", "click btnNext", "click btnStart", "wait 1");
+        Do("click btnSignClose", "click btnNext", "click btnNext", "click btnStart", "wait 1");
     }
 
     public void Dispose() {
