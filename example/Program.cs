@@ -78,7 +78,7 @@ public static class Host {
     }
 
     // Every active panel: its active texts, its active buttons ("-off" when not interactable), fills below 1,
-    // colours other than white, and a frame that lies on a button; then the car on show, the camera and the nitro.
+    // colours other than white, and a frame that lies on a button; then the car on show, or the camera, the nitro and the controls held.
     public static string Screen() {
         StringBuilder screen = new StringBuilder("--- state " + GameMgr.Instance.GameState + ", timeScale " + Time.timeScale + "\n");
         foreach (ViewMono panel in UnityEngine.Object.FindObjectsOfType<ViewMono>()) {
@@ -100,7 +100,9 @@ public static class Host {
         GameObject camera = GameObject.Find("Main Camera"), player = GameObject.Find("Player");
         if (player != null) {
             screen.Append("camera: " + (camera.transform.parent == null ? "-" : camera.transform.parent.name)
-                + ", nitro " + (player.transform.Find("Full").gameObject.activeSelf ? "on" : "off") + "\n");
+                + ", nitro " + (player.transform.Find("Full").gameObject.activeSelf ? "on" : "off") + ", input:"
+                + (InputSystem.inputSystem.left ? " left" : "") + (InputSystem.inputSystem.right ? " right" : "")
+                + (InputSystem.inputSystem.throttle ? " throttle" : "") + (InputSystem.inputSystem.brake ? " brake" : "") + "\n");
         }
         return screen.ToString();
     }
