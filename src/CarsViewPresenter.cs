@@ -329,7 +329,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     }
     public void BonusStart()
     {
-        if (PlayerManager.Instance.GetTickets(1) && ViewComponent.bonus.IsOK == true)
+        if (ViewComponent.bonus.IsOK == true && PlayerManager.Instance.GetTickets(1))
         {
             ViewComponent.bonus.StartBonusGame();
             UpdateTickets();
@@ -337,7 +337,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     }
     public void BonusBack()
     {
-        if (PlayerManager.Instance.GetTickets(1) && ViewComponent.bonus.IsOK == true)
+        if (ViewComponent.bonus.IsOK == true && PlayerManager.Instance.GetTickets(1))
         {
         }
     }
@@ -413,7 +413,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
 
         if (now.Day > PlayerManager.Instance.player.Day)
         {
-            int a = 24 - now.Hour;
+            int a = 24 - PlayerManager.Instance.player.Hour;
             int b = now.Hour;
             if (a + b > 24)
                 return true;

@@ -80,6 +80,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
     void SelectedType(int i)
     {
         ViewComponent.SetMapBg2Pos(i);
+        GameMgr.Instance.police = false;
         switch (i)
         {
             case 0:

@@ -97,15 +97,20 @@ public class GarageTests : GameRun {
         Assert.Contains("txtPlayerCoin=3000", Do("click btnSign1"));
         Assert.Equal(2, Player.Tickets);
         Assert.DoesNotContain("btnSign", Do("click btnSignClose"));
+
+        // Signed in 23 hours ago, a minute further into the hour: a day has not passed yet.
+        DateTime now = DateTime.Now;
+        Player.Day = now.Day - 1; Player.Hour = now.Hour + 1; Player.Minute = now.Minute - 1;
+        Assert.False(ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.CheckTime());
     }
 
     [Fact]
     public void BonusDrawSpendsATicketForAPrize() {
         Do("click btnSignClose", "click btnBonus", "click btnBonusStart", "wait 1");
         Assert.Equal(1000, Player.Coins);
-        Player.Tickets = 1;
-        string screen = Do("click btnBonusStart", "wait 1");
-        Assert.Equal(0, Player.Tickets);
+        Player.Tickets = 2;
+        string screen = Do("click btnBonusStart", "click btnBonusStart", "wait 1");
+        Assert.Equal(1, Player.Tickets);
         Assert.Contains(Player.Coins - 1000, new[] { 100, 200, 500, 1000, 2000 });
         Assert.Contains("txtPlayerCoin=" + Player.Coins, screen);
         Assert.Contains("txtTip=Bonus " + (Player.Coins - 1000) + " Coins", screen);

@@ -60,8 +60,9 @@ public class MenuTests : GameRun {
         string screen = Do("click btnSignClose", "click btnNext", "click btnNext");
         Assert.Contains("txtScore1=55", screen);
         Assert.Contains("imgMapBg2 on btnType0", screen);
-        Assert.Contains("imgMapBg2 on btnType3", Do("click btnType3"));
+        Assert.Contains("imgMapBg2 on btnType3", Do("click btnType0", "click btnType3"));
         Assert.Equal(Map.Type.No, MapManager.Instance.currentMap.type);
+        Assert.False(GameMgr.Instance.police);
         Assert.Contains("imgMapBg on btnMap0", Do("click btnBack"));
         Assert.Contains("[CarsView]", Do("click btnBack"));
 
