@@ -20,8 +20,8 @@ public class Bonus : MonoBehaviour
         yield return new WaitForSeconds(1);
         int prize = prizes[random.Next(prizes.Length)];
         PlayerManager.Instance.AddCoins(prize);
-        ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Bonus " + prize + " Coins");
+        CarsViewPresenter.Instance.UpdateCoin();
+        TipViewPresenter.Instance.UpdateTipMessage("Bonus " + prize + " Coins");
         IsOK = true;
     }
 }

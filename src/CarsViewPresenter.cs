@@ -33,11 +33,11 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         {
             case ViewEvent.Back:
                 HidePanel();
-                ViewPresenterMono<MenuViewPresenter, MenuView>.Instance.ShowPanel();
+                MenuViewPresenter.Instance.ShowPanel();
                 break;
             case ViewEvent.Next:
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.ShowPanel();
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.ShowScene();
+                MapViewPresenter.Instance.ShowPanel();
+                MapViewPresenter.Instance.ShowScene();
                 break;
             case ViewEvent.PreCar:
                 ShowPreCar();
@@ -97,7 +97,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 GameManager.ShowAchievementsRequested(score1);
                 break;
             case ViewEvent.Set:
-                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSeting();
+                SetViewPresenter.Instance.ShowSeting();
                 break;
             case ViewEvent.Sign:
                 int index1 = (int)o;
@@ -166,7 +166,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         if (PlayerManager.Instance.player.Coins < CarManager.Instance.currentCar.price)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
             return;
         }
         CarManager.Instance.currentCar.Locked = false;
@@ -175,14 +175,14 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         PlayerManager.Instance.player.Coins -= CarManager.Instance.currentCar.price;
         UpdateCoin();
 
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Unlock Success");
+        TipViewPresenter.Instance.UpdateTipMessage("Unlock Success");
     }
 
     void ShowColorPanel()
     {
         if (CarManager.Instance.currentCar.Locked == true)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         ViewComponent.OnBtnShowColor();
@@ -213,12 +213,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         if (CarManager.Instance.currentCar.Locked == true)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         if (CarManager.Instance.currentCar.SpeedLevel == 4)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
 
@@ -227,11 +227,11 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.SpeedLevel++;
             ViewComponent.UpdateTextCarInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
         }
         else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
 
@@ -239,12 +239,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         if (CarManager.Instance.currentCar.Locked == true)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         if (CarManager.Instance.currentCar.BrakeLevel == 4)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
 
@@ -253,11 +253,11 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.BrakeLevel++;
             ViewComponent.UpdateTextCarInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
         }
         else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
 
@@ -265,12 +265,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         if (CarManager.Instance.currentCar.Locked == true)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         if (CarManager.Instance.currentCar.FuelLevel == 4)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
 
@@ -279,11 +279,11 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.FuelLevel++;
             ViewComponent.UpdateTextCarInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
         }
         else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
 
@@ -291,12 +291,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         if (CarManager.Instance.currentCar.Locked == true)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         if (CarManager.Instance.currentCar.AccLevel == 4)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
 
@@ -305,11 +305,11 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.AccLevel++;
             ViewComponent.UpdateTextCarInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
         }
         else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
     public void ApplyColor()
@@ -319,12 +319,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             PreviewLabs.PlayerPrefs.SetColor(CarManager.Instance.currentCar.name, CarManager.Instance.currentColor);
             UpdateCoin();
             CarManager.Instance.currentCar.color = CarManager.Instance.currentColor;
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Success");
             ViewComponent.OnBtnShowColor();
         }
         else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
     public void BonusStart()
@@ -366,29 +366,29 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             case 1:
                 PlayerManager.Instance.AddTickets(1);
                 PlayerManager.Instance.AddCoins(2000);
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                UpdateCoin();
                 break;
             case 2:
                 PlayerManager.Instance.AddTickets(1);
                 PlayerManager.Instance.AddCoins(5000);
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                UpdateCoin();
                 break;
             case 3:
                 PlayerManager.Instance.AddTickets(2);
                 PlayerManager.Instance.AddCoins(7000);
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                UpdateCoin();
                 break;
             case 4:
                 PlayerManager.Instance.AddCoins(2000);
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                UpdateCoin();
                 break;
             case 5:
                 PlayerManager.Instance.AddCoins(5000);
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                UpdateCoin();
                 break;
             case 6:
                 PlayerManager.Instance.AddCoins(10000);
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                UpdateCoin();
                 break;
         }
     }

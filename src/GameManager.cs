@@ -12,7 +12,7 @@ public static class GameManager
     public static void GameStart()
     {
         if (!GameMgr.Instance.isShowSign)
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.ShowSign();
+            CarsViewPresenter.Instance.ShowSign();
     }
 
     public static void LoadGame()
@@ -56,10 +56,10 @@ public static class GameManager
         Ads.ads.showAdMobRewardedVideo(() =>
         {
             PlayerManager.Instance.AddCoins(500);
-            if (ViewPresenterMono<CarsViewPresenter, CarsView>.Instance != null)
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
-            if (ViewPresenterMono<MapViewPresenter, MapView>.Instance != null)
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateCoins();
+            if (CarsViewPresenter.Instance != null)
+                CarsViewPresenter.Instance.UpdateCoin();
+            if (MapViewPresenter.Instance != null)
+                MapViewPresenter.Instance.UpdateCoins();
         });
     }
 }

@@ -27,7 +27,7 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView> 
                 SetThrottle(bool.Parse(o.ToString()));
                 break;
             case ViewEvent.Pause:
-                ViewPresenterMono<PauseViewPresenter, PauseView>.Instance.ShowPanel();
+                PauseViewPresenter.Instance.ShowPanel();
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Full:

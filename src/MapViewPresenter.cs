@@ -20,7 +20,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
                 break;
             case ViewEvent.Back:
                 HidePanel();
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.ShowPanel();
+                CarsViewPresenter.Instance.ShowPanel();
                 break;
             case ViewEvent.SelectedMap:
                 int index1 = (int)o;
@@ -62,7 +62,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
         }
         else
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
         }
     }
 
@@ -70,7 +70,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
     {
         if (MapManager.Instance.mapList[i].Locked == true)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("UnLocked");
+            TipViewPresenter.Instance.UpdateTipMessage("UnLocked");
             return;
         }
         MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
@@ -109,7 +109,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
         UpdateTickets();
         GameMgr.Instance.police = false;
 
-        ViewPresenterMono<PopularizeViewPresenter, PopularizeView>.Instance.ShowPanel();
+        PopularizeViewPresenter.Instance.ShowPanel();
     }
 
     public void ShowScene()

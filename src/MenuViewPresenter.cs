@@ -15,7 +15,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView> 
     {
         if (!GameMgr.Instance.menuBack)
         {
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.ShowPanel();
+            CarsViewPresenter.Instance.ShowPanel();
         }
         else
         {
@@ -30,15 +30,15 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView> 
         {
             case ViewEvent.Exit:
                 GameManager.ExitGame();
-                ViewPresenterMono<ShareViewPresenter, ShareView>.Instance.ShowPanel();
+                ShareViewPresenter.Instance.ShowPanel();
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.MoreGame:
-                ViewPresenterMono<ShareViewPresenter, ShareView>.Instance.ShowPanelAndMore();
+                ShareViewPresenter.Instance.ShowPanelAndMore();
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Next:
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.ShowPanel();
+                CarsViewPresenter.Instance.ShowPanel();
                 SoundManager.Instance.PlayAudio("menu_play");
                 break;
             case ViewEvent.Rate:
@@ -68,7 +68,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView> 
                 SoundManager.Instance.PlayAudio("click");
                 break;
             case ViewEvent.Set:
-                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSeting();
+                SetViewPresenter.Instance.ShowSeting();
                 break;
             case ViewEvent.FreeCoins:
                 GameManager.GetFreeCoint();

@@ -16,7 +16,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
         {
             case ViewEvent.Resume:
                 HidePanel();
-                ViewPresenterMono<GameViewPresenter, GameView>.Instance.ShowPanel();
+                GameViewPresenter.Instance.ShowPanel();
                 break;
             case ViewEvent.Home:
                 Time.timeScale = 1;

@@ -101,7 +101,7 @@ public class GarageTests : GameRun {
         // Signed in 23 hours ago, a minute further into the hour: a day has not passed yet.
         DateTime now = DateTime.Now;
         Player.Day = now.Day - 1; Player.Hour = now.Hour + 1; Player.Minute = now.Minute - 1;
-        Assert.False(ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.CheckTime());
+        Assert.False(CarsViewPresenter.Instance.CheckTime());
     }
 
     [Fact]
