@@ -317,13 +317,10 @@ public class CarsView : ViewMono {
     public void ShowCar(int id) {
         DestroyCar();
 
-        GameObject go = Instantiate(GameContext.gameContext.prefabs[id]);
-
-        CurrCarObj = go;
+        CurrCarObj = Instantiate(GameContext.gameContext.prefabs[id]);
 
         CurrCarObj.GetComponent<AudioListener>().enabled = false;
-        Rigidbody r = CurrCarObj.GetComponent<Rigidbody>();
-        r.isKinematic = true;
+        CurrCarObj.GetComponent<Rigidbody>().isKinematic = true;
 
         CurrCarObj.transform.SetParent(CarPos, false);
         CurrCarObj.transform.localScale = Vector3.one;

@@ -66,8 +66,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 ApplyColor();
                 break;
             case ViewEvent.Upgrade:
-                int i = (int)o;
-                Upgrade(i);
+                Upgrade((int)o);
                 break;
             case ViewEvent.Bonus:
                 BonusStart();
@@ -100,8 +99,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 SetViewPresenter.Instance.ShowSeting();
                 break;
             case ViewEvent.Sign:
-                int index1 = (int)o;
-                GetSignAward(index1);
+                GetSignAward((int)o);
                 break;
             case ViewEvent.Game1:
                 GameManager.OpenDownload("com.racing.traffic.gamesim3d");

@@ -25,10 +25,10 @@ public class GameView : ViewMono {
         base.InitPanel();
 
         foreach (var item in ButtonDict.Values) {
-            EventTriggerListener tem = item.gameObject.AddComponent<EventTriggerListener>();
+            EventTriggerListener listener = item.gameObject.AddComponent<EventTriggerListener>();
 
-            tem.onDown = OnDown;
-            tem.onUp = OnUp;
+            listener.onDown = OnDown;
+            listener.onUp = OnUp;
         }
 
 

@@ -13,12 +13,10 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView> 
         switch (ve)
         {
             case ViewEvent.Left:
-                bool bleft = bool.Parse(o.ToString());
-                UseLeftController(bleft);
+                UseLeftController(bool.Parse(o.ToString()));
                 break;
             case ViewEvent.Right:
-                bool bright = bool.Parse(o.ToString());
-                UseRightController(bright);
+                UseRightController(bool.Parse(o.ToString()));
                 break;
             case ViewEvent.Brake:
                 SetBrakeState(bool.Parse(o.ToString()));
@@ -37,8 +35,7 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView> 
                 SoundManager.Instance.PlayAudio("Car_Horn2");
                 break;
             case ViewEvent.CameraChange:
-                bool b = (bool)o;
-                if (b)
+                if ((bool)o)
                     GameMgr.Instance.SetCameraParent();
                 SoundManager.Instance.PlayAudio("click");
                 break;    

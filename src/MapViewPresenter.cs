@@ -23,16 +23,13 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
                 CarsViewPresenter.Instance.ShowPanel();
                 break;
             case ViewEvent.SelectedMap:
-                int index1 = (int)o;
-                SelectedMap(index1);
+                SelectedMap((int)o);
                 break;
             case ViewEvent.SelectedType:
-                int index2 = (int)o;
-                SelectedType(index2);
+                SelectedType((int)o);
                 break;
             case ViewEvent.Locked:
-                int index3 = (int)o;
-                UnLockedMap(index3);
+                UnLockedMap((int)o);
                 break;
             case ViewEvent.FreeCoins:
                 GameManager.GetFreeCoint();
