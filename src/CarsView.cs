@@ -556,9 +556,9 @@ public class CarsView : ViewMono {
         }
     }
 
-    void SelectColor(Color secletColor) {
+    void SelectColor(Color selectedColor) {
         ButtonDict[btnApplyColor].interactable = true;
-        OnSendMessage(ViewEvent.ChangeColor, secletColor);
+        OnSendMessage(ViewEvent.ChangeColor, selectedColor);
     }
 
     void ShowBonus(bool isShow) {

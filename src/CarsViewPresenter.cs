@@ -214,7 +214,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.SpeedLevel == 4)
+        if (CarManager.Instance.currentCar.SpeedLevel == Car.TopLevel)
         {
             TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
@@ -240,7 +240,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.BrakeLevel == 4)
+        if (CarManager.Instance.currentCar.BrakeLevel == Car.TopLevel)
         {
             TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
@@ -266,7 +266,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.FuelLevel == 4)
+        if (CarManager.Instance.currentCar.FuelLevel == Car.TopLevel)
         {
             TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
@@ -292,7 +292,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
-        if (CarManager.Instance.currentCar.AccLevel == 4)
+        if (CarManager.Instance.currentCar.AccLevel == Car.TopLevel)
         {
             TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
